@@ -80,6 +80,8 @@ namespace CryptoToolUI
 
             this.ViewModel.CryptoTask.InputFiles = allInputFiles;
             this.ViewModel.CryptoTask.ExpiryDate = expiryDate;
+            // A negative index, when no group is chosen, is read back as none.
+            this.ViewModel.CryptoTask.MachineGroupIndex = this.ViewModel.MachineGroups.IndexOf(this.ViewModel.MachineGroup);
 
             XmlSerializer newcrpSerializer = new XmlSerializer(this.ViewModel.CryptoTask.GetType());
 

@@ -258,6 +258,11 @@ namespace CryptoToolUI
 
             PatternNameTextBoxLostFocus = new RelayCommand((param) => this.OnPatternTextBoxLostFocused(param));
 
+            ClearCommand = new RelayCommand((param) => this.OnClearExecute(param));
+
+            // Closing the main window runs WindowCloseCommand, which offers to save first.
+            ExitCommand = new RelayCommand((param) => Application.Current.MainWindow.Close());
+
             // The TranslationManager singleton keeps a reference to this view model through this
             // handler.
             translationManager.LanguageChanged += this.OnTranslationManagerLanguageChanged;
@@ -823,6 +828,13 @@ namespace CryptoToolUI
             {
                 InputItems.Remove(selectedItems[index]);
             }
+            this.IsEdit = true;
+        }
+
+        //This is to empty the input item list.
+        private void OnClearExecute(object param)
+        {
+            InputItems.Clear();
             this.IsEdit = true;
         }
 

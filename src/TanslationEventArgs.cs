@@ -1,0 +1,17 @@
+using System;
+
+namespace CryptoToolUI
+{
+    /// <summary>
+    /// Tells the listeners of TranslationManager.LanguageChanged which language was chosen.
+    /// </summary>
+    public class TanslationEventArgs : EventArgs
+    {
+        public TanslationEventArgs(Language language)
+        {
+            this.Language = language;
+        }
+
+        public Language Language { get; private set; }
+    }
+}
