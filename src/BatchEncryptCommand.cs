@@ -41,8 +41,10 @@ namespace CryptoToolUI
         private string GetArguments(string zipFile)
         {
             string destination = ViewModel.HasTargetPath ? ViewModel.TargetPath : Path.GetDirectoryName(zipFile);
+            // With no key store yet there is no group folder, and the tool reports that.
+            string groupFolder = ViewModel.KeyStorePath != null ? ViewModel.MachineGroupPath : string.Empty;
             string arguments = string.Format("-src {0} -keys {1} -dest {2} -suffix {3} -activation {4}",
-                Quote(zipFile), Quote(ViewModel.MachineGroupPath), Quote(destination),
+                Quote(zipFile), Quote(groupFolder), Quote(destination),
                 Quote(ViewModel.PatternNameSuffix), ViewModel.ActivationDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
             if (ViewModel.ExpiryDate.HasValue)
             {

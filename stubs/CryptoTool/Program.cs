@@ -82,6 +82,12 @@ namespace CryptoTool
                 return 9;
             }
 
+            string destination = Get(options, "-dest");
+            if (!Directory.Exists(destination))
+            {
+                return 7;
+            }
+
             int startLine;
             if (!int.TryParse(Get(options, "-line"), out startLine))
             {
@@ -89,7 +95,7 @@ namespace CryptoTool
             }
             string header = "Activation: " + activation.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "\n"
                 + "Expiry: " + (options.ContainsKey("-expiry") ? expiry.ToString("yyyyMMdd", CultureInfo.InvariantCulture) : "none") + "\n";
-            string output = Path.Combine(Get(options, "-dest") ?? string.Empty,
+            string output = Path.Combine(destination,
                 Path.GetFileNameWithoutExtension(source) + Get(options, "-suffix") + ".zip");
             string tempFile = Path.Combine(tempFolder, Guid.NewGuid().ToString("N") + ".zip");
             try
