@@ -33,9 +33,9 @@ namespace CryptoToolUI
             }
             catch (Win32Exception ex)
             {
-                // This is the ErrorCode the shell reports when it cannot open the document, shown
-                // here as a reader problem. Any other failure shows the raw exception message.
-                if (-2147467259 == ex.ErrorCode)
+                // ERROR_NO_ASSOCIATION: no reader is installed for the document, shown here as a
+                // reader problem. Any other failure shows the raw exception message.
+                if (1155 == ex.NativeErrorCode)
                 {
                     MessageBox.Show(this.ViewModel.Translation["ReaderException"], this.ViewModel.Translation["ReaderExceptionCaption"], MessageBoxButton.OK, MessageBoxImage.Information);
                     return;

@@ -411,7 +411,7 @@ namespace CryptoToolUI
                             // For example, with the expiry captured as day 11 and activation moved
                             // to day 5, ExpiryDays becomes "6", so ExpiryDate still resolves to
                             // day 11.
-                            ExpiryDays = (date - value).TotalDays.ToString();
+                            ExpiryDays = (date - value).Days.ToString();
                         }
                     }
                 }
@@ -656,6 +656,14 @@ namespace CryptoToolUI
                 {
                     PopulateMachineGroups();
                 }
+                else
+                {
+                    // A path that is not a folder lists no groups, so those of the previous path
+                    // and their keys are dropped.
+                    machineGroups.Clear();
+                    MachineKeys.Clear();
+                    machineGroup = null;
+                }
                 // The first group is selected automatically, and that loads its keys.
                 if (machineGroups.Count > 0)
                 {
@@ -782,21 +790,25 @@ namespace CryptoToolUI
             OnPropertyChanged("EncryptionStartLine");
             OnPropertyChanged("KeyStorePath");
             // The index is read from the loaded task before the group list is rebuilt. A negative
-            // index means no group is selected, and the index must be below the number of groups
-            // found on disk.
+            // index, or one at or above the number of groups found on disk, selects no group.
             int machineGroupIndex = this.CryptoTask.MachineGroupIndex;
+            // The groups, keys and group of the previous task are dropped first, so a key store
+            // that is missing or not a folder lists none.
+            machineGroups.Clear();
+            MachineKeys.Clear();
+            machineGroup = null;
             if (!string.IsNullOrEmpty(KeyStorePath))
             {
-                if ((File.Exists(KeyStorePath)) || (Directory.Exists(KeyStorePath)))
+                if (ValidateFolderPath(KeyStorePath))
                 {
                     PopulateMachineGroups();
                 }
             }
-            // Groups are only listed again when the key store path exists. Setting MachineGroup
-            // then reloads that group's keys and marks the task as edited.
+            // Groups are only listed again when the key store path is a folder. Setting
+            // MachineGroup then reloads that group's keys and marks the task as edited.
             if (MachineGroups.Count > 0)
             {
-                if (!(machineGroupIndex < 0))
+                if (!(machineGroupIndex < 0) && machineGroupIndex < MachineGroups.Count)
                 {
                     MachineGroup = MachineGroups[machineGroupIndex];
                 }
