@@ -31,7 +31,7 @@ namespace CryptoToolUI
             get { return instance; }
         }
 
-        public event EventHandler<TanslationEventArgs> LanguageChanged;
+        public event EventHandler<TranslationEventArgs> LanguageChanged;
 
         public IEnumerable<Language> Languages
         {
@@ -51,7 +51,7 @@ namespace CryptoToolUI
                 Thread.CurrentThread.CurrentUICulture = language.Culture;
                 if (LanguageChanged != null)
                 {
-                    LanguageChanged(this, new TanslationEventArgs(language));
+                    LanguageChanged(this, new TranslationEventArgs(language));
                 }
             }
         }

@@ -928,7 +928,7 @@ namespace CryptoToolUI
         }
 
         //This is to signal UI threads to update the translated language for crypto tool.
-        private void OnTranslationManagerLanguageChanged(object sender, TanslationEventArgs e)
+        private void OnTranslationManagerLanguageChanged(object sender, TranslationEventArgs e)
         {
             // The date strings are raised again so they are formatted afresh after the language
             // changes.

@@ -5,9 +5,9 @@ namespace CryptoToolUI
     /// <summary>
     /// Tells the listeners of TranslationManager.LanguageChanged which language was chosen.
     /// </summary>
-    public class TanslationEventArgs : EventArgs
+    public class TranslationEventArgs : EventArgs
     {
-        public TanslationEventArgs(Language language)
+        public TranslationEventArgs(Language language)
         {
             this.Language = language;
         }
