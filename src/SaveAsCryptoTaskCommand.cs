@@ -24,7 +24,7 @@ namespace CryptoToolUI
         {
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
             saveFileDialog1.Filter = "CryptoTask (.xml)|*.xml";
-            saveFileDialog1.FileName = "noname";
+            saveFileDialog1.FileName = ViewModel.DefaultCryptoTaskFileName;
             // The dialog's own overwrite prompt is off because the translated warning further down
             // takes its place.
             saveFileDialog1.OverwritePrompt = false;
@@ -71,25 +71,23 @@ namespace CryptoToolUI
 
             // Input paths are joined with a trailing comma after each, e.g. "a.txt,b.txt,". With
             // no inputs the result is an empty string.
-            DateTime? expiryDate = this.ViewModel.ExpiryDate != null ? this.ViewModel.ExpiryDate : null;
-
             foreach (InputItem item in this.ViewModel.InputItems)
             {
                 allInputFiles += item.Path + ",";
             }
 
             this.ViewModel.CryptoTask.InputFiles = allInputFiles;
-            this.ViewModel.CryptoTask.ExpiryDate = expiryDate;
+            this.ViewModel.CryptoTask.ExpiryDate = this.ViewModel.ExpiryDate;
             // A negative index, when no group is chosen, is read back as none.
             this.ViewModel.CryptoTask.MachineGroupIndex = this.ViewModel.MachineGroups.IndexOf(this.ViewModel.MachineGroup);
 
-            XmlSerializer newcrpSerializer = new XmlSerializer(this.ViewModel.CryptoTask.GetType());
+            XmlSerializer serializer = new XmlSerializer(this.ViewModel.CryptoTask.GetType());
 
-            XmlWriter fs2 = XmlWriter.Create(fileName);
+            XmlWriter writer = XmlWriter.Create(fileName);
 
-            newcrpSerializer.Serialize(fs2, this.ViewModel.CryptoTask);
+            serializer.Serialize(writer, this.ViewModel.CryptoTask);
 
-            fs2.Close();
+            writer.Close();
 
             // Clearing IsEdit only after the write means a failed serialization leaves the task
             // marked as edited.

@@ -18,9 +18,9 @@ namespace CryptoToolUI
 
         public override void Execute(object parameter)
         {
-            // "noname" is the default file name set in the Save As dialog, so it marks a task that
+            // The default file name is the one set in the Save As dialog, so it marks a task that
             // was never saved.
-            if (string.Equals(this.ViewModel.FileName, "noname"))
+            if (string.Equals(this.ViewModel.FileName, ViewModel.DefaultCryptoTaskFileName))
             {
                 base.Execute(parameter);
                 return;
