@@ -41,12 +41,12 @@ namespace CryptoToolUI
             viewModel.OnPropertyChanged("KeyStorePath");
         }
 
-        private object t;
+        private object errorMessage;
 
         public object ErrorMessage
         {
-            get { return t; }
-            set { t = value; }
+            get { return errorMessage; }
+            set { errorMessage = value; }
         }
 
         public MachineKeyPathValidator() { }

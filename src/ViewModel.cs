@@ -24,7 +24,7 @@ namespace CryptoToolUI
         private TranslationManager translationManager;
 
         //This is the key store path remembered when a crypto task is applied.
-        private string machineKeyPaths;
+        private string appliedKeyStorePath;
 
         //This code is for command binding with view by which we call appropriate actions.
         public ICommand EncryptionFromLinePreviewCommand { get; private set; }
@@ -334,7 +334,7 @@ namespace CryptoToolUI
             {
                 // Notifications are raised only on a real change. ModifiedFileName depends on this
                 // flag.
-                if (!(value == taskSettingsEdited))
+                if (value != taskSettingsEdited)
                 {
                     taskSettingsEdited = value;
                     OnPropertyChanged("IsEdit");
@@ -461,7 +461,7 @@ namespace CryptoToolUI
                 else
                 {
                     DateTime date;
-                    bool result = DateTime.TryParse(value, out date);
+                    DateTime.TryParse(value, out date);
                     ExpiryDate = date;
                 }
 
@@ -808,13 +808,13 @@ namespace CryptoToolUI
             // MachineGroup then reloads that group's keys and marks the task as edited.
             if (MachineGroups.Count > 0)
             {
-                if (!(machineGroupIndex < 0) && machineGroupIndex < MachineGroups.Count)
+                if (machineGroupIndex >= 0 && machineGroupIndex < MachineGroups.Count)
                 {
                     MachineGroup = MachineGroups[machineGroupIndex];
                 }
             }
             // The key store path of the task just applied is remembered here.
-            machineKeyPaths = KeyStorePath;
+            appliedKeyStorePath = KeyStorePath;
             if (MachineGroup != null)
             {
                 PopulateEncryptionKeys();
